@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Mapster;
+using Microsoft.Extensions.Configuration;
+using Volo.Abp.Application.Dtos;
+using Volo.Abp.Application.Services;
+using Volo.Abp.BlobStoring;
+using Volo.Abp.Domain.Entities;
+using Volo.Abp.Domain.Repositories;
+using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentCategorys;
+using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentNames;
+using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources;
+using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentUseParts;
+using Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos.Dtos;
+using Zalvotia.Ics.StaffManagement.FileManage;
+using Zalvotia.Ics.StaffManagement.StaffManage;
+using Zalvotia.Ics.StaffManagement.StaffManage.Dtos;
+
+namespace Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos;
+
+public class EquipmentInfo : AggregateRoot<Guid>
+{
+    public string Code { get; set; }
+    public Guid EquipmentNameId { get; set; }
+    public Guid EquipmentSourceId { get; set; }
+    public Guid EquipmentUsePartId { get; set; }
+    public Guid? StaffId { get; set; }
+}
+
+public interface IEquipmentInfoAppService : ICrudAppService<EquipmentInfoDto, Guid, EquipmentInfoGetListInput, CreateEquipmentInfoDto, UpdateEquipmentInfoDto>
+{
+    Task<ListResultDto<EquipmentInfoDto>> GetAllListAsync();
+    Task<ListResultDto<StaffInfoDto>> GetAllStaffListAsync();
+    Task<MobileEquipmentInfoDto> GetNoPermissionAsync(Guid id);
+    Task<FileInfoModel> GetEquipmentInfosToExcel(EquipmentInfoGetListInput input);
+    Task<string> GetSettingValue(string settingName);
+}
+
+public class EquipmentInfoAppService : CrudAppService<EquipmentInfo, EquipmentInfoDto, Guid, EquipmentInfoGetListInput, CreateEquipmentInfoDto, UpdateEquipmentInfoDto>, IEquipmentInfoAppService
+{
+    private readonly IRepository<EquipmentName, Guid> _equipmentNameRepository;
+    private readonly IRepository<EquipmentCategory, Guid> _equipmentCategoryRepository;
+    private readonly IRepository<EquipmentSource, Guid> _equipmentSourceRepository;
+    private readonly IRepository<EquipmentUsePart, Guid> _equipmentUsePartRepository;
+    private readonly IRepository<StaffInfo, Guid> _staffInfoRepository;
+    private readonly IBlobContainer<TempFileSystemBlobContainer> _tempBlobContainer;
+    private readonly IConfiguration _configuration;
+
+    public EquipmentInfoAppService(IRepository<EquipmentInfo, Guid> repository,
+        IRepository<EquipmentName, Guid> equipmentNameRepository,
+        IRepository<EquipmentCategory, Guid> equipmentCategoryRepository,
+        IRepository<EquipmentSource, Guid> equipmentSourceRepository,
+        IRepository<EquipmentUsePart, Guid> equipmentUsePartRepository,
+        IRepository<StaffInfo, Guid> staffInfoRepository,
+        IBlobContainer<TempFileSystemBlobContainer> tempBlobContainer,
+        IConfiguration configuration) : base(repository)
+    {
+        _equipmentNameRepository = equipmentNameRepository;
+        _equipmentCategoryRepository = equipmentCategoryRepository;
+        _equipmentSourceRepository = equipmentSourceRepository;
+        _equipmentUsePartRepository = equipmentUsePartRepository;
+        _staffInfoRepository = staffInfoRepository;
+        _tempBlobContainer = tempBlobContainer;
+        _configuration = configuration;
+    }
+
+    public virtual async Task<ListResultDto<EquipmentInfoDto>> GetAllListAsync()
+    {
+        return new ListResultDto<EquipmentInfoDto>((await Repository.GetListAsync()).Adapt<List<EquipmentInfoDto>>());
+    }
+
+    public virtual async Task<ListResultDto<StaffInfoDto>> GetAllStaffListAsync()
+    {
+        return new ListResultDto<StaffInfoDto>((await _staffInfoRepository.GetListAsync()).Adapt<List<StaffInfoDto>>());
+    }
+
+    public virtual async Task<MobileEquipmentInfoDto> GetNoPermissionAsync(Guid id)
+    {
+        return (await MapToMobileDtosAsync(new List<EquipmentInfo> { await Repository.GetAsync(id) }))[0];
+    }
+
+    public virtual async Task<FileInfoModel> GetEquipmentInfosToExcel(EquipmentInfoGetListInput input)
+    {
+        var stream = new MemoryStream();
+        MiniExcelLibs.MiniExcel.SaveAs(stream, await MapToMobileDtosAsync((await CreateFilteredQueryAsync(input)).ToList()));
+        var file = new FileInfoModel("设备信息.xlsx", "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", stream.Length);
+        await _tempBlobContainer.SaveAsync(file.FileToken, stream.ToArray());
+        return file;
+    }
+
+    public virtual Task<string> GetSettingValue(string settingName)
+    {
+        return Task.FromResult(_configuration["Settings:" + settingName]);
+    }
+
+    protected override async Task<IQueryable<EquipmentInfo>> CreateFilteredQueryAsync(EquipmentInfoGetListInput input)
+    {
+        return (await Repository.GetQueryableAsync()).WhereIf(!input.Filter.IsNullOrWhiteSpace(), x => x.Code.Contains(input.Filter));
+    }
+
+    private async Task<List<MobileEquipmentInfoDto>> MapToMobileDtosAsync(List<EquipmentInfo> equipmentInfos)
+    {
+        var names = (await _equipmentNameRepository.GetListAsync()).ToDictionary(x => x.Id);
+        var categoryNames = (await _equipmentCategoryRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
+        var sourceNames = (await _equipmentSourceRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
+        var usePartNames = (await _equipmentUsePartRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
+        var staffNames = (await _staffInfoRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
+        return equipmentInfos.Select(x =>
+        {
+            var dto = x.Adapt<MobileEquipmentInfoDto>();
+            var name = names.GetValueOrDefault(x.EquipmentNameId);
+            dto.EquipmentName = name?.Name;
+            dto.EquipmentCategoryName = name == null ? null : categoryNames.GetValueOrDefault(name.EquipmentCategoryId);
+            dto.EquipmentSourceName = sourceNames.GetValueOrDefault(x.EquipmentSourceId);
+            dto.EquipmentUsePartName = usePartNames.GetValueOrDefault(x.EquipmentUsePartId);
+            dto.StaffName = x.StaffId.HasValue ? staffNames.GetValueOrDefault(x.StaffId.Value) : null;
+            return dto;
+        }).ToList();
+    }
+}

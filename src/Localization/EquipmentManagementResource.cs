@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.EquipmentManagement.Localization;
+
+public class EquipmentManagementResource
+{
+}

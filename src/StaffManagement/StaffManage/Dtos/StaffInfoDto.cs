@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Application.Dtos;
+
+namespace Zalvotia.Ics.StaffManagement.StaffManage.Dtos;
+
+public class StaffInfoDto : EntityDto<Guid>
+{
+    public string Name { get; set; }
+}
