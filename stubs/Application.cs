@@ -1,10 +1,5 @@
-// Stand-in for the Volo.Abp.Ddd.Application and Volo.Abp.Ddd.Application.Contracts packages, which the registry
-// does not serve: DTO bases and a CRUD app service that maps with Mapster.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in for Volo.Abp.Ddd.Application(.Contracts) (not served): DTO bases, CRUD app service mapping with Mapster.
 using System.Linq.Dynamic.Core;
-using System.Threading.Tasks;
 using Mapster;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.DependencyInjection;
@@ -51,7 +46,7 @@ namespace Volo.Abp.Application.Services
     {
     }
 
-    public interface ICrudAppService<TEntityDto, in TKey, in TGetListInput, in TCreateInput, in TUpdateInput> : IApplicationService
+    public interface ICrudAppService<TEntityDto, TKey, TGetListInput, TCreateInput, TUpdateInput> : IApplicationService
     {
         Task<TEntityDto> GetAsync(TKey id);
         Task<PagedResultDto<TEntityDto>> GetListAsync(TGetListInput input);

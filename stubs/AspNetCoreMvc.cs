@@ -1,10 +1,5 @@
-// Stand-in for the Volo.Abp.AspNetCore.Mvc and Volo.Abp.Auditing packages, which the registry does not serve:
-// only the members this module calls.
-using System;
-using System.IO;
-using System.Linq;
+// Stand-in for Volo.Abp.AspNetCore.Mvc and Volo.Abp.Auditing (not served): the members this module calls.
 using System.Reflection;
-using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ApplicationModels;
 using Microsoft.AspNetCore.Mvc.ApplicationParts;
@@ -40,8 +35,7 @@ namespace Volo.Abp.AspNetCore.Mvc
     {
         public void Apply(ActionModel action)
         {
-            var type = action.Controller.ControllerType;
-            if (!typeof(IRemoteService).IsAssignableFrom(type) && type.GetCustomAttribute<RemoteServiceAttribute>() == null
+            if (!typeof(IRemoteService).IsAssignableFrom(action.Controller.ControllerType)
                 || !action.Attributes.Any(a => a is HttpPostAttribute || a is HttpPutAttribute))
             {
                 return;
@@ -74,7 +68,6 @@ namespace Volo.Abp.AspNetCore.Mvc
 
 namespace Volo.Abp.Auditing
 {
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method | AttributeTargets.Property)]
     public class DisableAuditingAttribute : Attribute
     {
     }

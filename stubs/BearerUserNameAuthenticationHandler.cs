@@ -1,8 +1,6 @@
-// Stand-in for the sign-in server, which is not rebuilt: "Authorization: Bearer <user name>" signs that user in;
-// other requests stay anonymous.
+// Stand-in for the sign-in server: "Authorization: Bearer <user name>" signs that user in.
 using System.Security.Claims;
 using System.Text.Encodings.Web;
-using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
@@ -11,8 +9,6 @@ namespace Zalvotia.Ics.EquipmentManagement.Stubs;
 
 public class BearerUserNameAuthenticationHandler : AuthenticationHandler<AuthenticationSchemeOptions>
 {
-    public const string SchemeName = "Bearer";
-
     public BearerUserNameAuthenticationHandler(IOptionsMonitor<AuthenticationSchemeOptions> options, ILoggerFactory logger, UrlEncoder encoder)
         : base(options, logger, encoder)
     {
@@ -25,7 +21,7 @@ public class BearerUserNameAuthenticationHandler : AuthenticationHandler<Authent
         {
             return Task.FromResult(AuthenticateResult.NoResult());
         }
-        var identity = new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, header[7..]) }, SchemeName);
-        return Task.FromResult(AuthenticateResult.Success(new AuthenticationTicket(new ClaimsPrincipal(identity), SchemeName)));
+        var identity = new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, header[7..]) }, Scheme.Name);
+        return Task.FromResult(AuthenticateResult.Success(new AuthenticationTicket(new ClaimsPrincipal(identity), Scheme.Name)));
     }
 }

@@ -1,7 +1,4 @@
-// Stand-in for the Volo.Abp.BlobStoring packages, which the registry does not serve: blobs kept on the file
-// system, one folder per container class under the configured BlobStoring:BasePath.
-using System.IO;
-using System.Threading.Tasks;
+// Stand-in for Volo.Abp.BlobStoring (not served): a folder per container class under BlobStoring:BasePath.
 using Microsoft.Extensions.Configuration;
 
 namespace Volo.Abp.BlobStoring

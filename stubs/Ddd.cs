@@ -1,10 +1,5 @@
-// Stand-in for the Volo.Abp.Ddd.Domain and Volo.Abp.EntityFrameworkCore packages, which the registry does not
-// serve: entities and a repository over EF Core that saves at once.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// Stand-in for Volo.Abp.Ddd.Domain and Volo.Abp.EntityFrameworkCore (not served): a repository that saves at once.
 using System.Linq.Expressions;
-using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 
 namespace Volo.Abp.Domain.Entities

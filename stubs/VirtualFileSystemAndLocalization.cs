@@ -1,7 +1,4 @@
-// Stand-in for the Volo.Abp.VirtualFileSystem, Volo.Abp.Localization and Volo.Abp.UI packages, which the
-// registry does not serve: files come from the app's output folder; resources are only registered.
-using System;
-using System.Collections.Generic;
+// Stand-in for Volo.Abp.VirtualFileSystem, .Localization and .UI (not served): files of the output folder.
 using Microsoft.Extensions.FileProviders;
 using Volo.Abp.DependencyInjection;
 

@@ -1,11 +1,9 @@
-using System.Linq;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Domain.Entities;
 
 namespace Zalvotia.Ics.EquipmentManagement.EntityFrameworkCore;
 
-// Maps every aggregate root of this assembly to a table of its class name; StaffInfo is written by the staff
-// module in the shared database and only read here.
+// Maps each aggregate root of this assembly to a table of its class name, StaffInfo (read only) among them.
 public class EquipmentManagementDbContext : DbContext
 {
     public EquipmentManagementDbContext(DbContextOptions<EquipmentManagementDbContext> options)

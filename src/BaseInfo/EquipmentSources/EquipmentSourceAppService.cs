@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Threading.Tasks;
 using Mapster;
 using MiniExcelLibs;
 using Volo.Abp;
@@ -56,15 +51,16 @@ public class EquipmentSourceAppService : CrudAppService<EquipmentSource, Equipme
         foreach (IDictionary<string, object> row in new MemoryStream(fileBytes).Query(useHeaderRow: true))
         {
             var name = row["名称"]?.ToString();
+            var remark = row["备注"]?.ToString();
             var source = (await Repository.GetListAsync(x => x.Name == name)).FirstOrDefault();
             if (source == null)
             {
-                await Repository.InsertAsync(new EquipmentSource { Name = name, Remark = row["备注"]?.ToString() });
+                await Repository.InsertAsync(new EquipmentSource { Name = name, Remark = remark });
                 created++;
             }
             else
             {
-                source.Remark = row["备注"]?.ToString();
+                source.Remark = remark;
                 await Repository.UpdateAsync(source);
                 updated++;
             }

@@ -1,9 +1,5 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using System.Threading.Tasks;
 using Mapster;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Application.Services;
@@ -14,6 +10,7 @@ using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentCategorys;
 using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentNames;
 using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentSources;
 using Zalvotia.Ics.EquipmentManagement.BaseInfo.EquipmentUseParts;
+using Zalvotia.Ics.EquipmentManagement.EntityFrameworkCore;
 using Zalvotia.Ics.EquipmentManagement.EquipmentManage.EquipmentInfos.Dtos;
 using Zalvotia.Ics.StaffManagement.FileManage;
 using Zalvotia.Ics.StaffManagement.StaffManage;
@@ -41,28 +38,16 @@ public interface IEquipmentInfoAppService : ICrudAppService<EquipmentInfoDto, Gu
 
 public class EquipmentInfoAppService : CrudAppService<EquipmentInfo, EquipmentInfoDto, Guid, EquipmentInfoGetListInput, CreateEquipmentInfoDto, UpdateEquipmentInfoDto>, IEquipmentInfoAppService
 {
-    private readonly IRepository<EquipmentName, Guid> _equipmentNameRepository;
-    private readonly IRepository<EquipmentCategory, Guid> _equipmentCategoryRepository;
-    private readonly IRepository<EquipmentSource, Guid> _equipmentSourceRepository;
-    private readonly IRepository<EquipmentUsePart, Guid> _equipmentUsePartRepository;
-    private readonly IRepository<StaffInfo, Guid> _staffInfoRepository;
+    private readonly EquipmentManagementDbContext _dbContext;
     private readonly IBlobContainer<TempFileSystemBlobContainer> _tempBlobContainer;
     private readonly IConfiguration _configuration;
 
     public EquipmentInfoAppService(IRepository<EquipmentInfo, Guid> repository,
-        IRepository<EquipmentName, Guid> equipmentNameRepository,
-        IRepository<EquipmentCategory, Guid> equipmentCategoryRepository,
-        IRepository<EquipmentSource, Guid> equipmentSourceRepository,
-        IRepository<EquipmentUsePart, Guid> equipmentUsePartRepository,
-        IRepository<StaffInfo, Guid> staffInfoRepository,
+        EquipmentManagementDbContext dbContext,
         IBlobContainer<TempFileSystemBlobContainer> tempBlobContainer,
         IConfiguration configuration) : base(repository)
     {
-        _equipmentNameRepository = equipmentNameRepository;
-        _equipmentCategoryRepository = equipmentCategoryRepository;
-        _equipmentSourceRepository = equipmentSourceRepository;
-        _equipmentUsePartRepository = equipmentUsePartRepository;
-        _staffInfoRepository = staffInfoRepository;
+        _dbContext = dbContext;
         _tempBlobContainer = tempBlobContainer;
         _configuration = configuration;
     }
@@ -74,7 +59,7 @@ public class EquipmentInfoAppService : CrudAppService<EquipmentInfo, EquipmentIn
 
     public virtual async Task<ListResultDto<StaffInfoDto>> GetAllStaffListAsync()
     {
-        return new ListResultDto<StaffInfoDto>((await _staffInfoRepository.GetListAsync()).Adapt<List<StaffInfoDto>>());
+        return new ListResultDto<StaffInfoDto>((await _dbContext.Set<StaffInfo>().ToListAsync()).Adapt<List<StaffInfoDto>>());
     }
 
     public virtual async Task<MobileEquipmentInfoDto> GetNoPermissionAsync(Guid id)
@@ -103,11 +88,11 @@ public class EquipmentInfoAppService : CrudAppService<EquipmentInfo, EquipmentIn
 
     private async Task<List<MobileEquipmentInfoDto>> MapToMobileDtosAsync(List<EquipmentInfo> equipmentInfos)
     {
-        var names = (await _equipmentNameRepository.GetListAsync()).ToDictionary(x => x.Id);
-        var categoryNames = (await _equipmentCategoryRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
-        var sourceNames = (await _equipmentSourceRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
-        var usePartNames = (await _equipmentUsePartRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
-        var staffNames = (await _staffInfoRepository.GetListAsync()).ToDictionary(x => x.Id, x => x.Name);
+        var names = await _dbContext.Set<EquipmentName>().ToDictionaryAsync(x => x.Id);
+        var categoryNames = await _dbContext.Set<EquipmentCategory>().ToDictionaryAsync(x => x.Id, x => x.Name);
+        var sourceNames = await _dbContext.Set<EquipmentSource>().ToDictionaryAsync(x => x.Id, x => x.Name);
+        var usePartNames = await _dbContext.Set<EquipmentUsePart>().ToDictionaryAsync(x => x.Id, x => x.Name);
+        var staffNames = await _dbContext.Set<StaffInfo>().ToDictionaryAsync(x => x.Id, x => x.Name);
         return equipmentInfos.Select(x =>
         {
             var dto = x.Adapt<MobileEquipmentInfoDto>();

@@ -1,5 +1,3 @@
-using System;
-
 namespace Zalvotia.Ics.StaffManagement.FileManage;
 
 public class FileInfoModel

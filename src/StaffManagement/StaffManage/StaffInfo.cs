@@ -1,4 +1,3 @@
-using System;
 using Volo.Abp.Domain.Entities;
 
 namespace Zalvotia.Ics.StaffManagement.StaffManage;
