@@ -6,7 +6,7 @@ namespace Volo.Abp.BlobStoring
     public interface IBlobContainer<TContainer>
     {
         Task SaveAsync(string name, byte[] bytes);
-        Task<byte[]> GetAllBytesAsync(string name);
+        Task<byte[]> GetAllBytesOrNullAsync(string name);
         Task DeleteAsync(string name);
     }
 
@@ -25,7 +25,7 @@ namespace Volo.Abp.BlobStoring
             return File.WriteAllBytesAsync(Path.Combine(_folder, name), bytes);
         }
 
-        public async Task<byte[]> GetAllBytesAsync(string name)
+        public async Task<byte[]> GetAllBytesOrNullAsync(string name)
         {
             var path = Path.Combine(_folder, name);
             return File.Exists(path) ? await File.ReadAllBytesAsync(path) : null;

@@ -75,6 +75,7 @@ public class EquipmentManagementTests : IDisposable
         Assert.Equal("上传文件为空！", await Error(_client.PostAsync("file-manage/upload-temp-file", noFile), 403));
         await Error(_factory.CreateClient().GetAsync("file-manage/download-local-file?fileToken=a"), 401);
         await Error(_client.GetAsync("file-manage/download-resource-file?fileName=../appsettings.json"), 404);
+        await Error(_client.GetAsync("file-manage/download-resource-file?fileName=none.xlsx"), 404);
     }
 
     [Fact]
@@ -218,7 +219,6 @@ public class EquipmentManagementTests : IDisposable
     }
 }
 
-// Starts the real host on a database file and blob folder of its own, one for each test.
 public class HostFactory : WebApplicationFactory<Program>
 {
     private readonly string _folder = Directory.CreateTempSubdirectory().FullName;

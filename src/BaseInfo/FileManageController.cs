@@ -42,6 +42,10 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo
            }
 
            var fileInfo =  _virtualFileProvider.GetFileInfo("/ResourceFiles/"+fileName);
+           if (!fileInfo.Exists)
+           {
+               return NotFound("未找到要下载的文件！");
+           }
            
            var provider = new FileExtensionContentTypeProvider();
            if (!provider.TryGetContentType(fileInfo.PhysicalPath, out var contentType))
@@ -117,7 +121,7 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo
         [Route("download-local-file")]
         public async Task<ActionResult> DownloadLocalFile(FileInfoModel file)
         {
-            var fileBytes = await _localBlobContainer.GetAllBytesAsync(file.FileToken);
+            var fileBytes = await _localBlobContainer.GetAllBytesOrNullAsync(file.FileToken);
 
             if (fileBytes == null)
             {
@@ -132,7 +136,7 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo
         [Route("download-local-file-no-permission")]
         public async Task<ActionResult> DownloadLocalFileNoPermission(FileInfoModel file)
         {
-            var fileBytes = await _localBlobContainer.GetAllBytesAsync(file.FileToken);
+            var fileBytes = await _localBlobContainer.GetAllBytesOrNullAsync(file.FileToken);
 
             if (fileBytes == null)
             {
@@ -191,7 +195,7 @@ namespace Zalvotia.Ics.EquipmentManagement.BaseInfo
         [Route("download-temp-file")]
         public async Task<ActionResult> DownloadTempFile(FileInfoModel file)
         {
-            var fileBytes = await _tempBlobContainer.GetAllBytesAsync(file.FileToken);
+            var fileBytes = await _tempBlobContainer.GetAllBytesOrNullAsync(file.FileToken);
 
             if (fileBytes == null)
             {

@@ -41,7 +41,7 @@ public class EquipmentSourceAppService : CrudAppService<EquipmentSource, Equipme
 
     public virtual async Task<string> ImportCreateOrUpdateEquipmentSources(FileInfoModel input)
     {
-        var fileBytes = await _tempBlobContainer.GetAllBytesAsync(input.FileToken);
+        var fileBytes = await _tempBlobContainer.GetAllBytesOrNullAsync(input.FileToken);
         if (fileBytes == null)
         {
             throw new UserFriendlyException("未找到上传的文件！");
